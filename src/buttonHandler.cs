@@ -52,7 +52,7 @@ public class buttonHandler : MonoBehaviour
 
     public void exitToMenu()
     {
-
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Menu_2");
     }
 

@@ -41,8 +41,7 @@ public class lvl_buttonHandler : MonoBehaviour {
 	}
 
 	public void exitToMenu(){
-		// Time.timeScale is not reset here. Leaving while paused or after a win carries timeScale
-		// 0 into the menu scene.
+		Time.timeScale = 1;
 		SceneManager.LoadScene ("Menu");
 	}
 
