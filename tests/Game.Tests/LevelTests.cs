@@ -216,10 +216,7 @@ public class LevelTests : HostTest
         buttons.exitToMenu();
         Host.Frame();
         Assert.Equal("Menu", Host.Scene);
-        menuScript menu = new GameObject("Menu", typeof(AudioSource), typeof(menuScript)).GetComponent<menuScript>();
-        menu.topDoor = Scenes.Door();
-        menu.bottomDoor = Scenes.Door();
-        menu.doorSound = menu.GetComponent<AudioSource>();
+        menuScript menu = MenuTests.Menu();
         Host.Frame();
         menu.play();
         Host.Run(1.35f);

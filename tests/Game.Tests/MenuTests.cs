@@ -6,7 +6,8 @@ using Xunit;
 
 public class MenuTests : HostTest
 {
-    menuScript2 Menu2()
+    /// <summary>The Menu_2 scene's menu, its doors closed.</summary>
+    public static menuScript2 Menu2()
     {
         menuScript2 menu = new GameObject("Menu", typeof(AudioSource), typeof(menuScript2)).GetComponent<menuScript2>();
         menu.topDoor = Scenes.Door();
@@ -56,16 +57,23 @@ public class MenuTests : HostTest
         Assert.Equal("settings", Host.Scene);
     }
 
+    /// <summary>The older Menu scene's menu.</summary>
+    public static menuScript Menu()
+    {
+        menuScript menu = new GameObject("Menu", typeof(AudioSource), typeof(menuScript)).GetComponent<menuScript>();
+        menu.topDoor = Scenes.Door();
+        menu.bottomDoor = Scenes.Door();
+        menu.doorSound = menu.GetComponent<AudioSource>();
+        return menu;
+    }
+
     [Fact]
     public void MenuKeepsItsDoorsStillUntilAButtonClosesThemAndLoadsTheScene()
     {
         Scenes.Music();
-        menuScript menu = new GameObject("Menu", typeof(AudioSource), typeof(menuScript)).GetComponent<menuScript>();
-        menu.topDoor = Scenes.Door();
-        menu.bottomDoor = Scenes.Door();
+        menuScript menu = Menu();
         menu.topDoor.transform.position = new Vector3(960, 1590, 0);
         menu.bottomDoor.transform.position = new Vector3(960, -510, 0);
-        menu.doorSound = menu.GetComponent<AudioSource>();
 
         Host.Run(1);
         Assert.Equal(new Vector3(960, 1590, 0), menu.topDoor.transform.position);
