@@ -94,14 +94,7 @@ public class LevelTests : HostTest
         player1Script player1 = Scenes.Player<player1Script>("Player1");
         Host.Frame();
         Host.Press("d");
-        System.Collections.Generic.List<int> steps = new System.Collections.Generic.List<int>();
-        for (int i = 0; i < 40; i++)
-        {
-            Host.Frame();
-            int step = System.Array.IndexOf(player1.playerSprites, player1.playerSprite.sprite);
-            if (steps.Count == 0 || steps[steps.Count - 1] != step) steps.Add(step);
-        }
-        Assert.Equal(new[] { 1, 2, 3, 0, 1 }, steps.GetRange(0, 5));
+        Assert.Equal(new[] { 1, 2, 3, 0, 1 }, Scenes.SpriteSteps(player1.playerSprite, player1.playerSprites, 40).GetRange(0, 5));
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -104,14 +103,7 @@ public class MenuTests : HostTest
         Vector3 start1 = new Vector3(-9.23f, 0.319f, 0f);
         Vector3 start2 = new Vector3(-6.69f, -5.28f, 0f);
 
-        List<int> steps = new List<int>();
-        for (int i = 0; i < 30; i++)
-        {
-            Host.Frame();
-            int step = System.Array.IndexOf(animation.player1Sprites, sprite1.sprite);
-            if (steps.Count == 0 || steps[steps.Count - 1] != step) steps.Add(step);
-        }
-        Assert.Equal(new[] { 1, 2, 3, 0 }, steps.Take(4));
+        Assert.Equal(new[] { 1, 2, 3, 0 }, Scenes.SpriteSteps(sprite1, animation.player1Sprites, 30).Take(4));
         Assert.Equal(270, animation.player1.transform.eulerAngles.z);
         Assert.True(animation.player1.transform.position.x > start1.x);
         Assert.Equal(start2, animation.player2.transform.position);

@@ -55,7 +55,7 @@ public class PickupTests : HostTest
     }
 
     /// <summary>The first touch spends the pickup; a second one changes nothing.</summary>
-    static void Touch(Component pickup, Component player)
+    internal static void Touch(Component pickup, Component player)
     {
         Host.Trigger(pickup.gameObject, player.gameObject);
         Assert.Null(pickup.GetComponent<SpriteRenderer>().sprite);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -52,6 +53,19 @@ public static class Scenes
         GameObject gameObject = new GameObject();
         gameObject.SetActive(false);
         return gameObject;
+    }
+
+    /// <summary>Runs the frames and gives each sprite of the walk cycle the renderer steps to, by index.</summary>
+    public static List<int> SpriteSteps(SpriteRenderer renderer, Sprite[] sprites, int frames)
+    {
+        List<int> steps = new List<int>();
+        for (int i = 0; i < frames; i++)
+        {
+            Host.Frame();
+            int step = Array.IndexOf(sprites, renderer.sprite);
+            if (steps.Count == 0 || steps[steps.Count - 1] != step) steps.Add(step);
+        }
+        return steps;
     }
 
     /// <summary>A door of a menu or level, closed at the middle of the screen.</summary>

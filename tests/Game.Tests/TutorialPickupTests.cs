@@ -55,13 +55,6 @@ public class TutorialPickupTests : HostTest
         return pickup;
     }
 
-    static void Touch(Component pickup, Component player)
-    {
-        Host.Trigger(pickup.gameObject, player.gameObject);
-        Assert.Null(pickup.GetComponent<SpriteRenderer>().sprite);
-        Assert.False(pickup.GetComponent<CircleCollider2D>().enabled);
-    }
-
     static bool Shows(GameObject slot, int item)
     {
         return slot.GetComponent<showTimerItemScript>().timerItems[item].GetComponent<SpriteRenderer>().enabled;
@@ -76,7 +69,7 @@ public class TutorialPickupTests : HostTest
         boost.boostEffect2 = Hidden().gameObject;
         Host.Frame();
 
-        Touch(boost, player1);
+        PickupTests.Touch(boost, player1);
         Assert.Equal(16, player1.moveSpeed);
         Assert.Equal(0.05f, player1.spriteChangeRate);
         Assert.True(boost.boostEffect1.GetComponent<SpriteRenderer>().enabled && p1Power.activeSelf);
@@ -101,7 +94,7 @@ public class TutorialPickupTests : HostTest
         snow.snowEffect = overlay.gameObject;
         Host.Frame();
 
-        Touch(snow, player1);
+        PickupTests.Touch(snow, player1);
         Assert.Equal(50, player2.moveSpeed);
         Assert.Equal(0.2f, player2.spriteChangeRate);
         Assert.True(overlay.enabled && p2Power.activeSelf);
@@ -130,7 +123,7 @@ public class TutorialPickupTests : HostTest
         dirt.splatEffect = splat.gameObject;
         Host.Frame();
 
-        Touch(dirt, player2);
+        PickupTests.Touch(dirt, player2);
         Assert.True(splat.enabled && p1Power.activeSelf);
         Assert.True(timers.leftSpawnerFlags[0] && Shows(timers.leftSpawners[0], 2));
         Host.Run(2.9f);
@@ -156,7 +149,7 @@ public class TutorialPickupTests : HostTest
         slime.stuckEffect2 = Hidden().gameObject;
         Host.Frame();
 
-        Touch(slime, player1);
+        PickupTests.Touch(slime, player1);
         Assert.Equal(10000, player2.moveSpeed);
         Assert.True(slime.stuckEffect2.GetComponent<SpriteRenderer>().enabled && overlay.enabled && p2Power.activeSelf);
         Assert.True(timers.rightSpawnerFlags[0] && Shows(timers.rightSpawners[0], 3));
@@ -180,7 +173,7 @@ public class TutorialPickupTests : HostTest
         player1.transform.position = new Vector3(2, 0, 0);
         Host.Frame();
 
-        Touch(rock, player2);
+        PickupTests.Touch(rock, player2);
         SpriteRenderer star = rock.dizzyEffect1.GetComponent<SpriteRenderer>();
         Assert.True(player1.concussion && star.enabled && p1Power.activeSelf);
         Assert.True(timers.leftSpawnerFlags[0] && Shows(timers.leftSpawners[0], 4));
@@ -205,7 +198,7 @@ public class TutorialPickupTests : HostTest
         doorSwitch.door.transform.position = new Vector3(2, 3, 0);
         Host.Frame();
 
-        Touch(doorSwitch, player1);
+        PickupTests.Touch(doorSwitch, player1);
         Host.Run(0.3f);
         Assert.Equal(new Vector3(2.5f, 3, 0), doorSwitch.door.transform.position);
     }
