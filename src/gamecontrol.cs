@@ -466,6 +466,7 @@ public class gamecontrol : MonoBehaviour {
 				blocker3.GetComponent<BoxCollider2D>().enabled = true;
 				blocker4.GetComponent<BoxCollider2D>().enabled = true;
 				movePlayers = false;
+				checkpointReached = false;
 				speechBubbles[9].GetComponent<SpriteRenderer>().enabled = false;
 				jimmyDisappear();
 				// The countdown runs four one-second steps, then displayGo sets phase 31.

@@ -42,7 +42,7 @@ public class lvl_buttonHandler : MonoBehaviour {
 
 	public void exitToMenu(){
 		Time.timeScale = 1;
-		SceneManager.LoadScene ("Menu");
+		SceneManager.LoadScene ("Menu_2");
 	}
 
 	public void pauseGame(){

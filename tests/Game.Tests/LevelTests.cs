@@ -67,6 +67,7 @@ public class LevelTests : HostTest
             Host.Release(keys[i, 1]);
             Assert.Equal(from1.x + ways[i].x * 0.4f, player1.transform.position.x, 3);
             Assert.Equal(from1.y + ways[i].y * 0.4f, player1.transform.position.y, 3);
+            Assert.Equal(from2.x + ways[i].x * 0.4f, player2.transform.position.x, 3);
             Assert.Equal(from2.y + ways[i].y * 0.4f, player2.transform.position.y, 3);
             Assert.Equal(angles[i], player1.transform.eulerAngles.z);
             Assert.Equal(angles[i], player2.transform.eulerAngles.z);
@@ -182,6 +183,9 @@ public class LevelTests : HostTest
     public void PauseMuteAndExitLeaveAMenuThatStillPlays()
     {
         Scenes.Music();
+        BestOutOf5Script match = Scenes.Make("BOO5", typeof(BestOutOf5Script)).GetComponent<BestOutOf5Script>();
+        match.allLevels = new[] { "level1" };
+        match.chosen();
         Level level = new Level();
         lvl_buttonHandler buttons = Buttons(level);
         Host.Frame();
@@ -208,9 +212,11 @@ public class LevelTests : HostTest
         buttons.pauseGame();
         buttons.exitToMenu();
         Host.Frame();
-        Assert.Equal("Menu", Host.Scene);
-        menuScript menu = MenuTests.Menu();
+        Assert.Equal("Menu_2", Host.Scene);
+        Assert.True(match);
+        menuScript2 menu = MenuTests.Menu2();
         Host.Frame();
+        Assert.False(match);
         menu.play();
         Host.Run(1.35f);
         Assert.Equal("gameModeScene", Host.Scene);

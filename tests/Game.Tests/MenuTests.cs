@@ -84,9 +84,13 @@ public class MenuTests : HostTest
         Host.Run(0.1f);
         Assert.Equal("gameModeScene", Host.Scene);
 
-        menu.settings();
         menu.quit();
         Assert.True(Host.QuitAsked);
+        menu = Menu();
+        Host.Frame();
+        menu.settings();
+        Host.Run(1.35f);
+        Assert.Equal("settings", Host.Scene);
     }
 
     [Fact]

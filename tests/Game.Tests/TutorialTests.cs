@@ -123,6 +123,10 @@ public class TutorialTests : HostTest
 
         Host.Frame();
         Assert.True(control.three.activeSelf && control.beep3.isPlaying);
+        Assert.True(Until(() => control.two.activeSelf));
+        Space();
+        Assert.True(Until(() => control.go.activeSelf));
+        Assert.True(tutorial.player1.freeze && tutorial.player2.freeze);
         Assert.True(Until(() => control.phase == 31));
         Host.Frame();
         Assert.False(tutorial.player1.freeze || tutorial.player2.freeze);
