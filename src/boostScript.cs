@@ -83,9 +83,9 @@ public class boostScript : MonoBehaviour
         boostEffect1.transform.position = Vector3.MoveTowards(new Vector3(boostEffect1.transform.position.x,boostEffect1.transform.position.y, boostEffect1.transform.position.z), boostEffectPos1, 1 * Time.deltaTime);
         boostEffect2.transform.position = Vector3.MoveTowards(new Vector3(boostEffect2.transform.position.x, boostEffect2.transform.position.y, boostEffect2.transform.position.z), boostEffectPos2, 1 * Time.deltaTime);
 
-        boostEffect1.transform.eulerAngles = new Vector3(player1.transform.eulerAngles.x, player1.transform.eulerAngles.x, player1.transform.eulerAngles.z);
+        boostEffect1.transform.eulerAngles = new Vector3(player1.transform.eulerAngles.x, player1.transform.eulerAngles.y, player1.transform.eulerAngles.z);
 
-        boostEffect2.transform.eulerAngles = new Vector3(player2.transform.eulerAngles.x, player2.transform.eulerAngles.x, player2.transform.eulerAngles.z);
+        boostEffect2.transform.eulerAngles = new Vector3(player2.transform.eulerAngles.x, player2.transform.eulerAngles.y, player2.transform.eulerAngles.z);
 
     }
 

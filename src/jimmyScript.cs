@@ -10,6 +10,7 @@ public class jimmyScript : MonoBehaviour {
 	public Sprite jimmyLeft;
 	public Sprite jimmyRight;
 	public Sprite jimmyCentre;
+	private IEnumerator look;
 
 	// Use this for initialization
 	void Start () {
@@ -41,18 +42,21 @@ public class jimmyScript : MonoBehaviour {
 	}
 
 	public void lookRight(float time){
-		StopCoroutine(Right(time));
-		StartCoroutine(Right(time));
+		if (look != null) StopCoroutine(look);
+		look = Right(time);
+		StartCoroutine(look);
 	}
 
 	public void lookCentre(float time){
-		StopCoroutine(Centre(time));
-		StartCoroutine(Centre(time));
+		if (look != null) StopCoroutine(look);
+		look = Centre(time);
+		StartCoroutine(look);
 	}
 
 	public void lookLeft(float time){
-		StopCoroutine(Left(time));
-		StartCoroutine(Left(time));
+		if (look != null) StopCoroutine(look);
+		look = Left(time);
+		StartCoroutine(look);
 	}
 
 	IEnumerator Centre(float time){

@@ -127,9 +127,8 @@ public class lvl_BoostScript : MonoBehaviour
         boostEffectPos2 = new Vector3(player2.transform.position.x, player2.transform.position.y, player2.transform.position.z);
         boostEffect1.transform.position = boostEffectPos1;
         boostEffect2.transform.position = boostEffectPos2;
-        // The Y angle is copied from the player's X angle, not from its Y.
-        boostEffect1.transform.eulerAngles = new Vector3(player1.transform.eulerAngles.x, player1.transform.eulerAngles.x, player1.transform.eulerAngles.z);
-        boostEffect2.transform.eulerAngles = new Vector3(player2.transform.eulerAngles.x, player2.transform.eulerAngles.x, player2.transform.eulerAngles.z);
+        boostEffect1.transform.eulerAngles = new Vector3(player1.transform.eulerAngles.x, player1.transform.eulerAngles.y, player1.transform.eulerAngles.z);
+        boostEffect2.transform.eulerAngles = new Vector3(player2.transform.eulerAngles.x, player2.transform.eulerAngles.y, player2.transform.eulerAngles.z);
         
        
         // Replays the queued boost once that player's current boost is over, then clears the

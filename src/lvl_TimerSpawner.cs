@@ -29,8 +29,7 @@ public class lvl_TimerSpawner : MonoBehaviour {
 				StopCoroutine (displayTimerItem(item, "left", 0, time));
 				StartCoroutine (displayTimerItem(item, "left", 0, time));
 				// Each icon slides 63.34 units to the left (Player1) or right (Player2) over
-				// `time` seconds. MoveToPosition moves it back by the same amount when it
-				// finishes, so the offset here and there must stay equal.
+				// `time` seconds. MoveToPosition puts it back at its start when it finishes.
 				StopCoroutine (MoveToPosition (leftSpawners[0],new Vector2(leftSpawners[0].GetComponent<RectTransform>().position.x-63.34f, 
 					leftSpawners[0].GetComponent<RectTransform>().position.y), time, "left", 0));
 				StartCoroutine (MoveToPosition (leftSpawners[0],new Vector2(leftSpawners[0].GetComponent<RectTransform>().position.x-63.34f, 
@@ -214,7 +213,7 @@ public class lvl_TimerSpawner : MonoBehaviour {
 			p =  xMoveAmount * t;
 		
 			// t can go a little past 1 on the last frame, so the icon may overshoot slightly
-			// before it is reset.
+			// before it is put back at its start.
 			timerBlock.GetComponent<RectTransform> ().position = new Vector2 (currentPos.x+p, currentPos.y);
 			yield return null;
 		}
@@ -222,13 +221,11 @@ public class lvl_TimerSpawner : MonoBehaviour {
 		// the next hit starts from the original spot.
 		if (side == "left") {
 			leftSpawners [flagNum].SetActive (false);
-			leftSpawners [flagNum].GetComponent<RectTransform> ().position = new Vector2 (leftSpawners [flagNum].GetComponent<RectTransform> ().position.x+63.34f, 
-				leftSpawners [flagNum].GetComponent<RectTransform> ().position.y);
+			leftSpawners [flagNum].GetComponent<RectTransform> ().position = currentPos;
 			leftSpawnerFlags [flagNum] = false;
 		} else if (side == "right") {
 			rightSpawners [flagNum].SetActive (false);
-			rightSpawners [flagNum].GetComponent<RectTransform> ().position = new Vector2 (rightSpawners [flagNum].GetComponent<RectTransform> ().position.x-63.34f, 
-				rightSpawners [flagNum].GetComponent<RectTransform> ().position.y);
+			rightSpawners [flagNum].GetComponent<RectTransform> ().position = currentPos;
 			rightSpawnerFlags [flagNum] = false;
 		}
 	}

@@ -121,6 +121,7 @@ public class player1Script : MonoBehaviour
             }
 
             //Move the player
+            Vector2 movePosition = player.position;
             if (concussion == false)
             {
                 // Keys are checked independently, so two held keys both move the player in one
@@ -128,25 +129,25 @@ public class player1Script : MonoBehaviour
                 if (Input.GetKey("w"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 0);
-                    Vector2 movePosition = player.position + Vector2.up / moveSpeed;
+                    movePosition += Vector2.up / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("a"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 90);
-                    Vector2 movePosition = player.position + Vector2.left / moveSpeed;
+                    movePosition += Vector2.left / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("s"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 180);
-                    Vector2 movePosition = player.position + Vector2.down / moveSpeed;
+                    movePosition += Vector2.down / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("d"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 270);
-                    Vector2 movePosition = player.position + Vector2.right / moveSpeed;
+                    movePosition += Vector2.right / moveSpeed;
                     player.MovePosition(movePosition);
                 }
             }
@@ -157,25 +158,25 @@ public class player1Script : MonoBehaviour
                 if (Input.GetKey("s"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 0);
-                    Vector2 movePosition = player.position + Vector2.up / moveSpeed;
+                    movePosition += Vector2.up / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("d"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 90);
-                    Vector2 movePosition = player.position + Vector2.left / moveSpeed;
+                    movePosition += Vector2.left / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("w"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 180);
-                    Vector2 movePosition = player.position + Vector2.down / moveSpeed;
+                    movePosition += Vector2.down / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("a"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 270);
-                    Vector2 movePosition = player.position + Vector2.right / moveSpeed;
+                    movePosition += Vector2.right / moveSpeed;
                     player.MovePosition(movePosition);
                 }
             }

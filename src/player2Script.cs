@@ -115,6 +115,7 @@ public class player2Script : MonoBehaviour
             }
 
             //Move the player
+            Vector2 movePosition = player.position;
             if (concussion == false)
             {
                 // Each key is tested separately, so diagonals move on both axes and the last
@@ -122,25 +123,25 @@ public class player2Script : MonoBehaviour
                 if (Input.GetKey("up"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 0);
-                    Vector2 movePosition = player.position + Vector2.up / moveSpeed;
+                    movePosition += Vector2.up / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("left"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 90);
-                    Vector2 movePosition = player.position + Vector2.left / moveSpeed;
+                    movePosition += Vector2.left / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("down"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 180);
-                    Vector2 movePosition = player.position + Vector2.down / moveSpeed;
+                    movePosition += Vector2.down / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("right"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 270);
-                    Vector2 movePosition = player.position + Vector2.right / moveSpeed;
+                    movePosition += Vector2.right / moveSpeed;
                     player.MovePosition(movePosition);
                 }
             }
@@ -151,25 +152,25 @@ public class player2Script : MonoBehaviour
                 if (Input.GetKey("down"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 0);
-                    Vector2 movePosition = player.position + Vector2.up / moveSpeed;
+                    movePosition += Vector2.up / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("right"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 90);
-                    Vector2 movePosition = player.position + Vector2.left / moveSpeed;
+                    movePosition += Vector2.left / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("up"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 180);
-                    Vector2 movePosition = player.position + Vector2.down / moveSpeed;
+                    movePosition += Vector2.down / moveSpeed;
                     player.MovePosition(movePosition);
                 }
                 if (Input.GetKey("left"))
                 {
                     transform.rotation = Quaternion.Euler(0, 0, 270);
-                    Vector2 movePosition = player.position + Vector2.right / moveSpeed;
+                    movePosition += Vector2.right / moveSpeed;
                     player.MovePosition(movePosition);
                 }
             }

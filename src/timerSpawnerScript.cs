@@ -231,10 +231,8 @@ public class timerSpawnerScript : MonoBehaviour {
 		while(t < 1)
 		{
 			t += Time.deltaTime / timeToMove;
-			// MoveTowards uses t as a distance cap from the start point, and the distance is
-			// 0.632, so the block reaches the target once t passes 0.632, about 63% of the way
-			// through the duration, and then holds there.
-			timerBlock.transform.position = Vector3.MoveTowards(currentPos, position, t);
+			// Lerp clamps t to 1, so the block ends exactly on the target as the time runs out.
+			timerBlock.transform.position = Vector3.Lerp(currentPos, position, t);
 			yield return null;
 		}
 		// Hiding, moving back by exactly the offset and clearing the flag last makes the slot

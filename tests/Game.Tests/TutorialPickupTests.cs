@@ -222,7 +222,7 @@ public class TutorialPickupTests : HostTest
         Assert.True(Shows(slots[0], 0));
         Host.Run(1.5f);
         Assert.False(Shows(slots[0], 0));
-        Assert.Equal(0.632f, slots[0].transform.position.x, 4);
+        Assert.Equal(0.632f * 3.55f / 5, slots[0].transform.position.x, 2);
         Host.Run(1.5f);
         Assert.False(slots[0].GetComponent<SpriteRenderer>().enabled || timers.rightSpawnerFlags[0]);
         Assert.Equal(0, slots[0].transform.position.x, 4);

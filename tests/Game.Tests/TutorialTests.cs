@@ -157,6 +157,13 @@ public class TutorialTests : HostTest
         jimmy.talkLeft();
         Host.Run(15);
         Assert.Same(jimmy.jimmyLeft, look.sprite);
+
+        jimmy.jimmyResume("right");
+        Host.Run(4.5f);
+        jimmy.talkLeft();
+        jimmy.jimmyResume("left");
+        Host.Run(4.9f);
+        Assert.Same(jimmy.jimmyLeft, look.sprite);
     }
 
     [Fact]
