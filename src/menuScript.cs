@@ -17,6 +17,7 @@ public class menuScript : MonoBehaviour
     public AudioSource doorSound;
     private Vector3 topDoorPos, bottomDoorPos;
     private bool closeDoor;
+    private IEnumerator doors;
 
 
     // Start is called before the first frame update
@@ -39,8 +40,9 @@ public class menuScript : MonoBehaviour
 
     public void play()
     {
-        StopCoroutine(closeDoors("gameModeScene"));
-        StartCoroutine(closeDoors("gameModeScene"));
+        if (doors != null) StopCoroutine(doors);
+        doors = closeDoors("gameModeScene");
+        StartCoroutine(doors);
     }
 
     /// <summary>
@@ -61,8 +63,9 @@ public class menuScript : MonoBehaviour
 
     public void settings()
     {
-        StopCoroutine(closeDoors("settings"));
-        StartCoroutine(closeDoors("settings"));
+        if (doors != null) StopCoroutine(doors);
+        doors = closeDoors("settings");
+        StartCoroutine(doors);
     }
 
     public void quit()

@@ -14,6 +14,7 @@ public class menuScript2 : MonoBehaviour
     public AudioSource backgroundMusic;
     public AudioSource doorSound;
     private Vector3 topDoorPos, bottomDoorPos;
+    private IEnumerator doors;
 
 
     private void Awake()
@@ -50,8 +51,9 @@ public class menuScript2 : MonoBehaviour
 
     public void play()
     {
-        StopCoroutine(closeDoors("gameModeScene"));
-        StartCoroutine(closeDoors("gameModeScene"));
+        if (doors != null) StopCoroutine(doors);
+        doors = closeDoors("gameModeScene");
+        StartCoroutine(doors);
     }
 
     IEnumerator closeDoors(string lvl)
@@ -67,8 +69,9 @@ public class menuScript2 : MonoBehaviour
 
     public void settings()
     {
-        StopCoroutine(closeDoors("settings"));
-        StartCoroutine(closeDoors("settings"));
+        if (doors != null) StopCoroutine(doors);
+        doors = closeDoors("settings");
+        StartCoroutine(doors);
     }
 
     public void quit()

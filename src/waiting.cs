@@ -16,14 +16,14 @@ public class waiting : MonoBehaviour {
 	/// </summary>
 	void Update () 
 	{
-		// Each bubble is only switched on in its branch, so going from one waiting player straight
-		// to the other leaves the first bubble on until the else branch runs.
 		if (gameControl.GetComponent<gamecontrol>().getPlayer1() == true && gameControl.GetComponent<gamecontrol>().getPlayer2() == false)
 		{
 			waitingBubble1.GetComponent<SpriteRenderer>().enabled = true;
+			waitingBubble2.GetComponent<SpriteRenderer>().enabled = false;
 		}
 		else if (gameControl.GetComponent<gamecontrol>().getPlayer2() == true && gameControl.GetComponent<gamecontrol>().getPlayer1() == false)
 		{
+			waitingBubble1.GetComponent<SpriteRenderer>().enabled = false;
 			waitingBubble2.GetComponent<SpriteRenderer>().enabled = true;
 		}
 		else
