@@ -44,8 +44,8 @@ public class drawScreenScript : MonoBehaviour
 
 	private void Start () {
         AudioListener.volume = 1f;
-        // This throws if no object is tagged "gameMusic", since the shown code uses the result
-        // without a check.
+        // This throws if no object is tagged "gameMusic", since the result is used without a
+        // check.
         backgroundMusic = GameObject.FindGameObjectWithTag("gameMusic").GetComponent<AudioSource>();
         // When there is no "Music" object, the volumes keep the values set in the scene.
         if (GameObject.FindGameObjectWithTag("Music"))

@@ -44,8 +44,8 @@ public class lvl_BoostScript : MonoBehaviour
     }//end Start()
 
     /// <summary>
-    /// A boost lowers moveSpeed from 25 to 16 and halves spriteChangeRate for three seconds, then
-    /// restores 25 and 0.1; the shown code does not reveal how player scripts use these values.
+    /// A boost lowers moveSpeed from 25 to 16, which the player scripts divide each step by, and
+    /// halves spriteChangeRate for three seconds, then restores 25 and 0.1.
     /// </summary>
     IEnumerator Boost(Collider2D target)
     {
